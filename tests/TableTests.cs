@@ -39,6 +39,7 @@ public class TableTests
 		PlayerPrefs.SetInt("Normal Score", 40);
 		PlayerPrefs.SetInt("High Score", 50);
 		table.audio.clip = null;
+		// As a reload of the scene would, runs the table's Start again.
 		table.SendMessage("Start");
 		Assert.Equal(40, table.normalscore);
 		Assert.Equal(50, table.highscore);
@@ -94,15 +95,15 @@ public class TableTests
 	public void NewNormalGameResetsTheTable ()
 	{
 		NormalGame();
-		Send("Red", "DragCueball", "WhiteBallOn");
+		Send("Red", "WhiteBallOn", "DragCueball");
 		table.cueBall.transform.position = new Vector3(3, 0, 3);
+		table.cueBall.rigidbody.constraints = 0;
 		foreach (string colour in Colours)
 		{
 			Field(colour.ToLower()).position = new Vector3(1, 0, 1);
 		}
-		table.RBalls.transform.position = new Vector3(0, -10, 0);
 		table.ColorCount = 7;
-		Send("DragCueball");
+		Scene.Run(Scene.FrameTime);
 		Assert.True(table.nmscore.activeSelf);
 
 		Send("ResetNormalMode");
