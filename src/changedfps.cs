@@ -114,7 +114,7 @@ public class  changedfps  : MonoBehaviour {
 	
 	/// <summary>
 	/// Starts at 7, the value Update treats as the end of a normal game, so the normal score panel
-	/// shows until ResetNormalMode sets this to 1.
+	/// shows until ResetNormalMode or TimerModeOn sets this to 1.
 	/// </summary>
 	public int ColorCount = 7;
 	/// <summary>
@@ -349,8 +349,9 @@ public class  changedfps  : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Starts timed mode with the score at 0. The colours go back to their spots only while
-	/// RedCount is 0 or more.
+	/// Starts timed mode with the score at 0. RedCount is set to 15 and ColorCount to 1, as in a new
+	/// normal game, so all six colours return to their spots and the in-game panel stays shown
+	/// in place of the normal score panel.
 	/// </summary>
 	void TimerModeOn()
 	{
@@ -358,6 +359,9 @@ public class  changedfps  : MonoBehaviour {
 		Camera.main.GetComponent("CameraScript").SendMessage("FirstCam");
 		Counter = 0;
 		reverseScore = true;
+		RedCount = 15;
+		ColorCount = 1;
+		NGUITools.SetActive(nmscore, false);
 		NGUITools.SetActive(hiscore, false);
 		NGUITools.SetActive(inGame, true);
 		NGUITools.SetActive(timemode, true);

@@ -152,7 +152,14 @@ public class TableTests
 		NormalGame();
 		Send("Red", "TimerModeOn");
 		Scene.Run(10f);
-		Send("TimerModeOn");
+		// As a finished normal game leaves them: no reds and ColorCount at 7.
+		table.RedCount = -1;
+		table.ColorCount = 7;
+		table.black.position = new Vector3(1, 0, 1);
+		Scene.Run(Scene.FrameTime);
+		Send("TimerModeOn", "Blackpos");
+		Assert.Equal(table.BlackR.position, table.black.position);
+		Assert.False(table.nmscore.activeSelf);
 		TimerMode timer = table.timemode.GetComponent<TimerMode>();
 		Assert.Equal(0, table.Counter);
 		Assert.Equal((int)timer.countDownSeconds, timer.roundedRestSeconds);
