@@ -1,4 +1,4 @@
-// The start: does the engine's part. It builds in code the table scene that the editor would hold,
+// Does the engine's part: it builds in code the table scene that the editor would hold,
 // then sends each command-line argument to the table as a message, followed by one frame; an
 // argument that is a number runs that many seconds of frames. After each it prints one line.
 using System;
